@@ -11,9 +11,9 @@ namespace SK_Token
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Main main = new Main();
             try
             {
+                Main main = new Main();
                 Application.Run(main);
             }
             catch (Exception ex)
