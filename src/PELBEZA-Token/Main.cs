@@ -95,6 +95,8 @@ namespace SK_Token
             buttonGenerateCSR.Enabled = true;
             buttonImportCert.Enabled = true;
             buttonDeleteKey.Enabled = true;
+            //  object handles listed before the session may be stale now.
+            listBoxKeys.DataSource = _selectedSlot.PublicKeys;
             InitTokenInfo();
         }
 
