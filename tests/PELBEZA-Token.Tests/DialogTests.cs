@@ -31,6 +31,15 @@ namespace SK_Token.Tests
             return said;
         }
 
+        /// <summary>Logs out through Main and in again with pin, which must be taken.</summary>
+        static void LogOutAndIn(Main main, string pin)
+        {
+            OnMessage(text => { });
+            Click(main, "buttonLogin");
+            LogIn(main, pin);
+            Assert.Equal("Logout", Find<Button>(main, "buttonLogin").Text);
+        }
+
         [Fact]
         public void InitTokenWipesItAndLeavesItLoggedInUnderNewLabelAndPin()
         {
@@ -47,10 +56,7 @@ namespace SK_Token.Tests
                 Assert.Equal("Renamed", Find<Label>(main, "LabelTokenLabel").Text);
                 Assert.Empty(Find<ListBox>(main, "listBoxKeys").Items);
 
-                OnMessage(text => { });
-                Click(main, "buttonLogin");
-                LogIn(main, "5678");
-                Assert.Equal("Logout", Find<Button>(main, "buttonLogin").Text);
+                LogOutAndIn(main, "5678");
             }
         }
 
@@ -112,10 +118,7 @@ namespace SK_Token.Tests
                 Click(main, "buttonChangePIN");
                 Assert.Equal("Logout", Find<Button>(main, "buttonLogin").Text);
 
-                OnMessage(text => { });
-                Click(main, "buttonLogin");
-                LogIn(main, "9999");
-                Assert.Equal("Logout", Find<Button>(main, "buttonLogin").Text);
+                LogOutAndIn(main, "9999");
             }
         }
 
