@@ -104,6 +104,8 @@ namespace SK_Token.Tests
                 if (form == null) return;
                 timer.Dispose();
                 act(form);
+                //  a dialog that a broken job leaves open would stop the test for good.
+                if (form.Visible && form.DialogResult == DialogResult.None) form.Close();
             };
             timer.Start();
             return timer;
