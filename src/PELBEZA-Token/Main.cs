@@ -189,7 +189,6 @@ namespace SK_Token
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
                     SessionStarted();
-                    listBoxKeys.DataSource = _selectedSlot.PublicKeys;
                     ListBoxKey_Selected(null, null);
                 }
             }
