@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
-using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.OpenSsl;
 using Org.BouncyCastle.Pkcs;
 using SK_Token.Dialogs;
@@ -50,6 +49,12 @@ namespace SK_Token.Tests
             return said;
         }
 
+        static Pkcs10CertificationRequest ReadRequest(string file)
+        {
+            using (var reader = File.OpenText(file))
+                return (Pkcs10CertificationRequest)new PemReader(reader).ReadObject();
+        }
+
         static List<string> Keys(Main main)
         {
             return Find<ListBox>(main, "listBoxKeys").Items.Cast<Slot.Object>().Select(k => k.Label).ToList();
@@ -71,9 +76,7 @@ namespace SK_Token.Tests
                 GenerateCsr(main, "Bob", "CN=Bob", second);
                 Assert.Equal(new[] { "0 Alice", "1 Bob" }, Keys(main).OrderBy(k => k));
             }
-            Pkcs10CertificationRequest request;
-            using (var reader = File.OpenText(first))
-                request = (Pkcs10CertificationRequest)new PemReader(reader).ReadObject();
+            var request = ReadRequest(first);
             Assert.True(request.Verify());
             Assert.Equal("CN=Alice,O=Example,C=KR", request.GetCertificationRequestInfo().Subject.ToString());
         }
@@ -137,8 +140,7 @@ namespace SK_Token.Tests
                 LogIn(main, Pin);
                 GenerateCsr(main, "Dave", "CN=Dave", csr);
             }
-            using (var reader = File.OpenText(csr))
-                File.WriteAllBytes(cert, Issue(((Pkcs10CertificationRequest)new PemReader(reader).ReadObject()).GetPublicKey(), "CN=Dave").GetEncoded());
+            File.WriteAllBytes(cert, Issue(ReadRequest(csr).GetPublicKey(), "CN=Dave").GetEncoded());
             PutKey(new byte[] { 0x05 }, "Eve", null);
 
             using (var main = ShowMain())
