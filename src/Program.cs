@@ -33,7 +33,7 @@ namespace SK_Token
                 sw.WriteLine(Environment.NewLine + "-----------------------------------------------------------------------------" + Environment.NewLine);
                 if (!string.IsNullOrEmpty(PUK))
                 {
-                    sw.WriteLine("PUK: " + PUK);
+                    sw.WriteLine("PUK: ********");
                     sw.WriteLine(Environment.NewLine + "-----------------------------------------------------------------------------" + Environment.NewLine);
                 }
             }

@@ -87,7 +87,7 @@ namespace SK_Token.Tests
         }
 
         [Fact]
-        public void InitTokenFailureAfterWipeIsRecordedWithPuk()
+        public void InitTokenFailureAfterWipeIsRecordedWithoutPuk()
         {
             File.Delete("PELBEZA-Token-Dump.txt");
             using (var main = ShowMain())
@@ -101,7 +101,9 @@ namespace SK_Token.Tests
                 });
                 Click(main, "ButtonInitToken");
                 Assert.Contains("CKR_PIN_LEN_RANGE", said);
-                Assert.Contains("PUK: " + Puk, File.ReadAllText("PELBEZA-Token-Dump.txt"));
+                string dump = File.ReadAllText("PELBEZA-Token-Dump.txt");
+                Assert.Contains("CKR_PIN_LEN_RANGE", dump);
+                Assert.DoesNotContain(Puk, dump);
             }
         }
 
