@@ -13,8 +13,7 @@ namespace SK_Token
             Application.SetCompatibleTextRenderingDefault(false);
             try
             {
-                Main main = new Main();
-                Application.Run(main);
+                Application.Run(new Main());
             }
             catch (Exception ex)
             {
