@@ -74,14 +74,14 @@ namespace SK_Token
             else
             {
                 buttonLogin.Enabled = true;
-                ITokenInfo i = _selectedSlot.Pkcs11Slot.GetTokenInfo();
-                LabelTokenManufacturer.Text = i.ManufacturerId;
-                LabelTokenModel.Text = i.Model;
-                LabelTokenSerial.Text = i.SerialNumber;
-                LabelTokenSessions.Text = "Sessions " + i.SessionCount;
-                LabelTokenLabel.Text = i.Label;
-                LabelHWVersion.Text = "HW Version " + i.HardwareVersion;
-                LabelFWVersion.Text = "FW Version " + i.FirmwareVersion;
+                ITokenInfo info = _selectedSlot.Pkcs11Slot.GetTokenInfo();
+                LabelTokenManufacturer.Text = info.ManufacturerId;
+                LabelTokenModel.Text = info.Model;
+                LabelTokenSerial.Text = info.SerialNumber;
+                LabelTokenSessions.Text = "Sessions " + info.SessionCount;
+                LabelTokenLabel.Text = info.Label;
+                LabelHWVersion.Text = "HW Version " + info.HardwareVersion;
+                LabelFWVersion.Text = "FW Version " + info.FirmwareVersion;
             }
         }
 
@@ -161,10 +161,10 @@ namespace SK_Token
         {
             if (listBoxKeys.SelectedItem != null)
             {
-                Slot.Object i = listBoxKeys.SelectedItem as Slot.Object;
-                textBoxModulus.Text = Utils.ToHexString(i.Attributes[2].GetValueAsByteArray());
-                textBoxExponent.Text = Utils.ToHexString(i.Attributes[3].GetValueAsByteArray());
-                textBoxCertSubject.Text = _selectedSlot.FetchCertificateSubject(i);
+                Slot.Object key = listBoxKeys.SelectedItem as Slot.Object;
+                textBoxModulus.Text = Utils.ToHexString(key.Attributes[2].GetValueAsByteArray());
+                textBoxExponent.Text = Utils.ToHexString(key.Attributes[3].GetValueAsByteArray());
+                textBoxCertSubject.Text = _selectedSlot.FetchCertificateSubject(key);
                 buttonImportCert.Enabled = _selectedSlot.Session != null;
                 buttonDeleteKey.Enabled = _selectedSlot.Session != null;
             }
