@@ -140,8 +140,8 @@ namespace SK_Token.Models
                 if (certObj.Count != 1) return null;
 
                 var cert = new Slot.Object(certObj[0], session, CKA.CKA_VALUE);
-                var factory = new X509CertificateParser();
-                return factory.ReadCertificate(cert.Attributes[2].GetValueAsByteArray()).SubjectDN.ToString();
+                var parser = new X509CertificateParser();
+                return parser.ReadCertificate(cert.Attributes[2].GetValueAsByteArray()).SubjectDN.ToString();
             }
         }
 
