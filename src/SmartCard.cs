@@ -166,7 +166,7 @@ namespace SK_Token
 
             string readers = new string('\0', (int)length);
             CheckError(SCardListReaders(hContext, null, readers, ref length));
-            return readers.Split('\0').ToList().Where(str => !String.IsNullOrEmpty(str)).ToList();
+            return readers.Split('\0').Where(str => !String.IsNullOrEmpty(str)).ToList();
 
         }
 
@@ -206,10 +206,10 @@ namespace SK_Token
 
             CheckError(SCardTransmit(hCard, ref io, data, data.Length, IntPtr.Zero, recv, ref length));
 
-            byte[] reco = new byte[] { recv[length - 2], recv[length - 1] };
-            Array.Resize<byte>(ref recv, length - 2);
+            byte[] status = new byte[] { recv[length - 2], recv[length - 1] };
+            Array.Resize(ref recv, length - 2);
 
-            return new Tuple<byte[], byte[]>(reco, recv);
+            return new Tuple<byte[], byte[]>(status, recv);
         }
 
         void CheckError(ERROR err)

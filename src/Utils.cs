@@ -14,7 +14,7 @@ namespace SK_Token
             if (value.Length == 0) return String.Empty;
             byte[] tmp = new byte[len];
             Array.Copy(value, pos, tmp, 0, len);
-            return System.Text.Encoding.Default.GetString(tmp);
+            return Encoding.Default.GetString(tmp);
         }
     }
 }
